@@ -1,0 +1,5 @@
+[System.Serializable]
+public class ItemValues {
+    public string name;
+    public int count;
+}

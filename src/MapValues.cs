@@ -1,0 +1,6 @@
+[System.Serializable]
+public class MapValues {
+    public string name;
+    public bool isLocked;
+    public int price;
+}

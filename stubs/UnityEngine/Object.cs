@@ -138,9 +138,9 @@ namespace UnityEngine
             Engine.Refresh(this);
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T AddComponent<T>() where T : Component
         {
-            return (T)Attach(new T());
+            return (T)Attach((Component)Activator.CreateInstance(typeof(T), true));
         }
 
         /// <summary>A RectTransform takes the place of the Transform, as in Unity.</summary>

@@ -63,17 +63,18 @@ public class CastleTests : Play {
     public void BakeWaitsForEveryFloorAndTheDragon() {
         Engine.Reset();
         s = Scene.build();
-        GameObject prefab = Resources.Load<GameObject>("Objects/Castles/Keep");
-        prefab.GetComponent<Castle>().floors[0].transform.GetChild(1).gameObject.SetActive(false);
-        prefab.GetComponentInChildren<Dragon>().enabled = false;
-        run(5);
-        Castle castle = s.castles.get();
-        Assert.False(s.castles.bakeFinished());
-        castle.floors[0].transform.GetChild(1).gameObject.SetActive(true);
+        Resources.Load<GameObject>("Objects/Castles/Keep").GetComponent<Castle>().floors[0].transform.GetChild(1).gameObject.SetActive(false);
+        Resources.Load<GameObject>("Objects/Castles/Tower").GetComponentInChildren<Dragon>().enabled = false;
         run(5);
         Assert.False(s.castles.bakeFinished());
-        castle.GetComponentInChildren<Dragon>().enabled = true;
-        run(2);
+        s.castles.get().floors[0].transform.GetChild(1).gameObject.SetActive(true);
+        run(3);
+        Assert.True(s.castles.bakeFinished());
+        s.castles.set(1);
+        run(5);
+        Assert.False(s.castles.bakeFinished());
+        s.castles.get().GetComponentInChildren<Dragon>().enabled = true;
+        run(3);
         Assert.True(s.castles.bakeFinished());
     }
 

@@ -41,7 +41,7 @@ public class MapTests : Play {
         click(chest.transform.position);
         Assert.Equal(150, s.game.GetComponent<Money>().money);
         Assert.Equal(1, ItemsAttrs.get("Gem").count);
-        Assert.Equal(TextLang.get("found"), s.rewardTitle.text);
+        Assert.Equal("You found a chest!", s.rewardTitle.text);
         Assert.Null(map.objects.getObject(cell.i, cell.j));
     }
 

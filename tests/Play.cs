@@ -12,6 +12,7 @@ public class Play {
         PlayerPrefs.file = Path.Combine(Path.GetTempPath(), "game-tests-prefs.txt");
         File.Delete(PlayerPrefs.file);
         Engine.Reset();
+        System.Globalization.CultureInfo.CurrentUICulture = System.Globalization.CultureInfo.InvariantCulture;
     }
 
     /// <summary>A new start of the program on the prefs saved, with the tutorial done unless told.</summary>

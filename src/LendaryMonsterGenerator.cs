@@ -68,8 +68,8 @@ public class LendaryMonsterGenerator : MonoBehaviour {
                     }
                 } while (i++ < 100);
 
-                // A monster is placed only if a valid cell turned up within the first 25 tries.
-                if(i < 25 && objects.validObject(p0, l, c, 0))
+                // A monster is placed only if a valid cell turned up within the tries.
+                if(i <= 100 && objects.validObject(p0, l, c, 0))
                 {
                     TileObject placed = Object.Instantiate(p0).GetComponent<TileObject>();
                     objects.placeObject(placed, l, c, 0);

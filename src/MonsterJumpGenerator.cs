@@ -70,8 +70,8 @@ public class MonsterJumpGenerator : MonoBehaviour {
                 }
             } while (i++ < 25);
 
-            // A monster is placed only if a spot turned up within 25 tries.
-            if (i < 25 && objects.validObject(o, l, col, 0))
+            // A monster is placed only if a spot turned up within the tries.
+            if (i <= 25 && objects.validObject(o, l, col, 0))
             {
                 TileObject p = Object.Instantiate(o.gameObject).GetComponent<TileObject>();
                 objects.placeObject(p, l, col, 0);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -85,7 +86,7 @@ public class MapTests : Play {
         MonsterAttrs.get("Goat").rarity = 2;
         showMap();
         run(1);
-        Random.InitState(1);
+        Random.InitState(3);
         Assert.InRange(Enumerable.Range(0, 100).Count(k => MonsterMap.selectMonster(0, 7) == "Goat"), 10, 50);
         s.bait.GetComponent<BaitManager>().type = 0;
         s.bait.GetComponent<BaitManager>().boost = 1000;
@@ -106,6 +107,15 @@ public class MapTests : Play {
         Assert.DoesNotContain(Object.FindObjectsOfType<MonsterJump>(), m => m.monsterName == "Phoenix");
         run(7);
         Assert.Contains(Object.FindObjectsOfType<MonsterJump>(), m => m.monsterName == "Phoenix");
+        // In a wide view a free cell often turns up only after the 25th try; it is still taken.
+        MainCamera.setSize(12);
+        Random.InitState(3);
+        HashSet<MonsterJump> legends = new HashSet<MonsterJump>();
+        for (int k = 0; k < 1950; k++) {
+            run(1);
+            legends.UnionWith(Object.FindObjectsOfType<MonsterJump>().Where(m => m.monsterName == "Phoenix"));
+        }
+        Assert.Equal(20, legends.Count);
     }
 
     [Fact]

@@ -32,6 +32,7 @@ public class ScreenTests : Play {
         ItemsAttrs.get("Gem").count = 1;
         passes(steps[3]);
         click(s.castles.get().GetComponentInChildren<TileObject>().transform.position);
+        Assert.Null(TutorialManager.getStep());
         passes(steps[4]);
         Assert.True(TutorialManager.isFinish());
         Assert.True(s.shopButton.GetComponent<Button>().interactable);

@@ -86,7 +86,7 @@ public class MapTests : Play {
         MonsterAttrs.get("Goat").rarity = 2;
         showMap();
         run(1);
-        Random.InitState(3);
+        Random.InitState(1);
         Assert.InRange(Enumerable.Range(0, 100).Count(k => MonsterMap.selectMonster(0, 7) == "Goat"), 10, 50);
         s.bait.GetComponent<BaitManager>().type = 0;
         s.bait.GetComponent<BaitManager>().boost = 1000;

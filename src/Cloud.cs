@@ -16,7 +16,6 @@ public class Cloud : MonoBehaviour {
         this.maxPos = maxPos;
         this.dir = dir.normalized;
         this.speed = speed;
-		this.layer = layer;
 		SpriteRenderer s = GetComponentInChildren<SpriteRenderer> ();
 		Color c = s.color;
 		// Clouds start fully transparent and fade in.

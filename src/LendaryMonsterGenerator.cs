@@ -19,11 +19,6 @@ public class LendaryMonsterGenerator : MonoBehaviour {
 
     private float time = 0;
 
-    public LendaryMonsterGenerator()
-    {
-        
-    }
-
     // Use this for initialization
     void Start () {
         // The day pool is the shared list plus day-only entries; the night pool is the shared list

@@ -25,7 +25,6 @@ public class MonsterJumpGenerator : MonoBehaviour {
             Bounds b = MainCamera.getVisibleArea();
             Vector2 pos = b.center;
             int i = 0;
-            int c = 0;
             int l, col, candi = 0;
             string selected = string.Empty;
             TileObject o = null;

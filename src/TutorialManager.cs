@@ -241,8 +241,6 @@ public class TutorialManager : SaveLoad {
 	/// Resetting time makes the next step wait the full delay before it shows.
 	/// </summary>
 	public void nextStep(){
-        Step s = steps[actual];
-
         this.hide();
         actual++;
         time = 0;

@@ -89,7 +89,7 @@ public class HuntCabinObject : MonoBehaviour {
                 List<string> monsters = MonsterMap.getMonsters(i0, j0);
                 if(monsters != null)
                 {
-                    this.addMonsters(MonsterMap.getMonsters(i0, j0));
+                    this.addMonsters(monsters);
                 }
             }
         }
@@ -100,7 +100,7 @@ public class HuntCabinObject : MonoBehaviour {
         {
             // huntSpeed counts fills per minute: a huntSpeed of 2 fills the bar in 30 seconds.
             // With no monsters, speed stays 0 and the bar never fills.
-            speed = huntSpeed / (60);
+            speed = huntSpeed / 60;
         } 
 	}
 

@@ -104,7 +104,7 @@ public class Maps : SaveLoad {
         for (int i = 0; i < mapsAttrs.Length; i++)
         {
             // With no saved entry, the inspector's isLocked value is kept.
-            mapsAttrs[i].isLocked = SecurePrefs.instance.getInt("maplocked" + i, mapsAttrs[i].isLocked ? 1 : 0) == 1 ? true : false;
+            mapsAttrs[i].isLocked = SecurePrefs.instance.getInt("maplocked" + i, mapsAttrs[i].isLocked ? 1 : 0) == 1;
         }
         SecurePrefs.instance.enableUpload();
 

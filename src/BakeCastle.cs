@@ -23,7 +23,7 @@ public class BakeCastle : MonoBehaviour {
 	/// <summary>
 	/// Only marks the data finished; textures and bounds stay as they were.
 	/// </summary>
-	public static void bake (Castle ship, BakeCastleData data) {
+	public static void bake (Castle castle, BakeCastleData data) {
 		data.finished = true;
 	}
 }

@@ -209,18 +209,18 @@ public class Castles : SaveLoad
             actualCastle[i] = -1;
     }
 
-    public void placeOnMap(MapLayer objects, int shipI, int shipJ, int i)
+    public void placeOnMap(MapLayer objects, int castleI, int castleJ, int i)
     {
-        if (objects.validObject(castleObject, shipI, shipJ, 0))
+        if (objects.validObject(castleObject, castleI, castleJ, 0))
         {
             TileObject t = Instantiate(castleObject.gameObject).GetComponent<TileObject>();
             // Throws if slot i is -1, because the index is then negative.
             t.originPos = CastleAttrs.attrs.castlesAttrs[actualCastle[i]].originOffset;
             t.GetComponentInChildren<CastleRender>().bakeData = bakeData[i];
-            objects.placeObject(t, shipI, shipJ, 0);
+            objects.placeObject(t, castleI, castleJ, 0);
             // Moves the object from the tile origin to the centre of its footprint, then subtracts
             // the castle's origin offset.
-            t.transform.position = objects.tileMap.tileToPoint(shipI, shipJ) + TileSize.width * t.cols * 0.5f + TileSize.height * t.lines * 0.5f - t.originPos;
+            t.transform.position = objects.tileMap.tileToPoint(castleI, castleJ) + TileSize.width * t.cols * 0.5f + TileSize.height * t.lines * 0.5f - t.originPos;
         }
     }
 

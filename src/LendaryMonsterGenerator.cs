@@ -47,7 +47,7 @@ public class LendaryMonsterGenerator : MonoBehaviour {
 
             if(Random.value < p )
             {
-                TileObject p0 = this.getRandomLendary();
+                TileObject lendary = this.getRandomLendary();
                 Bounds b = MainCamera.getVisibleArea();
                 Vector2 pos = b.center;
                 int i = 0;
@@ -57,16 +57,16 @@ public class LendaryMonsterGenerator : MonoBehaviour {
                 do { 
                     pos = (Vector2)b.min + b.size.x * Vector2.right * Random.value + b.size.y * Vector2.up * Random.value;
                     objects.tileMap.pointToTile(pos, out l, out c);
-                    if(objects.validObject(p0, l, c, 0))
+                    if(objects.validObject(lendary, l, c, 0))
                     {
                         break;
                     }
                 } while (i++ < 100);
 
                 // A monster is placed only if a valid cell turned up within the tries.
-                if(i <= 100 && objects.validObject(p0, l, c, 0))
+                if(i <= 100 && objects.validObject(lendary, l, c, 0))
                 {
-                    TileObject placed = Object.Instantiate(p0).GetComponent<TileObject>();
+                    TileObject placed = Object.Instantiate(lendary).GetComponent<TileObject>();
                     objects.placeObject(placed, l, c, 0);
                 }
             }

@@ -25,7 +25,7 @@ public class MonsterJumpGenerator : MonoBehaviour {
             Bounds b = MainCamera.getVisibleArea();
             Vector2 pos = b.center;
             int i = 0;
-            int l, col, candi = 0;
+            int l, col, wrongKind = 0;
             string selected = string.Empty;
             TileObject o = null;
             do {
@@ -41,29 +41,29 @@ public class MonsterJumpGenerator : MonoBehaviour {
                 MonsterValues mv = MonsterAttrs.get(selected);
                 o = mv.tile;
                 o = o == null ? monsterBase : o;
-                // candi counts picks in a row that don't match the expected kind. Such a pick is
-                // accepted only after 5 in a row.
+                // wrongKind counts picks in a row that don't match the expected kind.
+                // Such a pick is accepted only after 5 in a row.
                 if(mode)
                 {
                     if(!mv.aquatic)
                     {
-                        candi++;      
+                        wrongKind++;      
                     } else
                     {
-                        candi = 0;
+                        wrongKind = 0;
                     }
                 } 
                 if(!mode)
                 {
                     if(mv.aquatic)
                     {
-                        candi++;
+                        wrongKind++;
                     } else
                     {
-                        candi = 0;
+                        wrongKind = 0;
                     }
                 }
-                if (objects.validObject(o, l, col, 0) && (candi <= 0 || candi >= 5))
+                if (objects.validObject(o, l, col, 0) && (wrongKind <= 0 || wrongKind >= 5))
                 {
                     break;
                 }

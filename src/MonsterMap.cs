@@ -89,7 +89,7 @@ public class MonsterMap : MonoBehaviour {
             boost = BaitManager.inUse().boost;
         }
 
-        bool modeB = false;
+        bool anyPickable = false;
 
         int prob = 0;
         foreach (string s in monsters)
@@ -98,7 +98,7 @@ public class MonsterMap : MonoBehaviour {
             // If every candidate is rarity 5 or has zero weight, nothing is selected.
             if(MonsterAttrs.get(s).rarity != 5 && p > 0)
             {
-                modeB = true;
+                anyPickable = true;
             }
             if (MonsterAttrs.get(s).rarity == option)
             {
@@ -110,7 +110,7 @@ public class MonsterMap : MonoBehaviour {
             }
         }
 
-        if(!modeB)
+        if(!anyPickable)
         {
             return string.Empty;
         }
